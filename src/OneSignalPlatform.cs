@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Every member returns void, so GetTags and IdsAvailable cannot hand back results through these
+/// calls.
+/// </summary>
+public interface OneSignalPlatform
+{
+	void SetLogLevel(OneSignal.LOG_LEVEL logLevel, OneSignal.LOG_LEVEL visualLevel);
+
+	void RegisterForPushNotifications();
+
+	void SendTag(string tagName, string tagValue);
+
+	void SendTags(IDictionary<string, string> tags);
+
+	void GetTags();
+
+	void DeleteTag(string key);
+
+	void DeleteTags(IList<string> keys);
+
+	void OnApplicationPause(bool paused);
+
+	void IdsAvailable();
+
+	void FireNotificationReceivedEvent(string jsonString, OneSignal.NotificationReceived notificationReceived);
+}
