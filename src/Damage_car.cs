@@ -55,6 +55,7 @@ public class Damage_car : MonoBehaviour
         {
             GameObject gameObject = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
             gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
+            FindObjectOfType<PlayerController>().ObjectDestruction++;
             Destroy(this.gameObject);
         }
     }

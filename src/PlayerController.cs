@@ -79,10 +79,10 @@ public class PlayerController : MonoBehaviour
         wc = GetComponent<WeaponController>();
         // Cash is kept per location under "Score" plus the location number, e.g. "Score3". Win and
         // Lose write the same key.
-        int l = PlayerPrefs.GetInt("Location", 1);
+        int l = PlayerPrefs.GetInt("Location");
         
-            // With no saved "Score" key the player starts with 500.
-            money = (PlayerPrefs.HasKey("Score")) ? PlayerPrefs.GetInt("Score" + l) : 500;
+            // With no saved "Score" key for the location the player starts with 500.
+            money = (PlayerPrefs.HasKey("Score" + l)) ? PlayerPrefs.GetInt("Score" + l) : 500;
         
         
         // Runs once, filling all seven ammo labels after a quarter-second delay.
@@ -451,13 +451,13 @@ public class PlayerController : MonoBehaviour
 
         int l = PlayerPrefs.GetInt("Location");
 
-        int end = PlayerPrefs.GetInt("LevelEnded" + l);
-        int current = PlayerPrefs.GetInt("LevelCurrent" + l);
+        int end = PlayerPrefs.GetInt("LevelEnded");
+        int current = PlayerPrefs.GetInt("LevelCurrent");
         // The completed level count moves up by one only when the current level is beyond it. For
         // example, end 2 and current 3 give 3.
         if (current > end)
         {
-            PlayerPrefs.SetInt("LevelEnded" + l, end + 1);
+            PlayerPrefs.SetInt("LevelEnded", end + 1);
         }
 
 

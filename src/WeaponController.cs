@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's seven weapons (0 pistol, 1 shotgun, 2 rifle, 3 machine gun, 4 sniper rifle,
+/// 5 grenade launcher, 6 grenades). While the fire button is held the current one fires.
+/// </summary>
+public class WeaponController : MonoBehaviour
+{
+    public Weapon[] weapons;
+    public int currentWeaponId;
+    public bool isFire;
+
+    public void ChangeWeaponTo(int id)
+    {
+        currentWeaponId = id;
+        for (int i = 0; i < weapons.Length; i++)
+        {
+            weapons[i].gameObject.SetActive(i == id);
+        }
+    }
+
+    public void FireDown()
+    {
+        isFire = true;
+    }
+
+    public void FireUp()
+    {
+        isFire = false;
+    }
+
+    void Update()
+    {
+        if (isFire)
+        {
+            weapons[currentWeaponId].Fire();
+        }
+    }
+
+    /// <summary>
+    /// Sent by PlayerController at the end of a level: the player stops moving and firing.
+    /// </summary>
+    void StopController()
+    {
+        isFire = false;
+        enabled = false;
+        GetComponent<Move_player>().enabled = false;
+    }
+}

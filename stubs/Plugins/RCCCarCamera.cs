@@ -1,0 +1,19 @@
+// Stand-in for the car-physics asset's chase camera: it follows playerCar from behind at height.
+using UnityEngine;
+
+public class RCCCarCamera : MonoBehaviour
+{
+    public Transform playerCar;
+    public float height = 2f;
+    public float distance = 6f;
+
+    void LateUpdate()
+    {
+        if (playerCar == null)
+        {
+            return;
+        }
+        transform.position = playerCar.position - playerCar.forward * distance + Vector3.up * height;
+        transform.LookAt(playerCar);
+    }
+}
