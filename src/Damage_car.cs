@@ -75,7 +75,7 @@ public class Damage_car : MonoBehaviour
         }
         // Collider names listed here (road, terrain, waypoints, spawners, detectors, pedestrians)
         // cause no damage; every other collider name costs 1 health.
-        if(other.name != "road" &&  other.name != "Terrain_land" && other.name != "point_man" && other.name != "point_car" && other.name != "res_man" && other.name != "res_car" && other.name != "Car_detected" && other.name != "ai_man")
+        else if(other.name != "road" &&  other.name != "Terrain_land" && other.name != "point_man" && other.name != "point_car" && other.name != "res_man" && other.name != "res_car" && other.name != "Car_detected" && other.name != "ai_man")
         {
             this.health--;
             this.damage_audio.PlayOneShot(this.hit);

@@ -298,7 +298,6 @@ public class PlayerController : MonoBehaviour
 
                         UpdateMissionGUI();
 
-                        FindObjectOfType<missioncontroller>().ShowAll();
                         Control.GameController.mission = false;
                         Control.GameController.status = 0;
                         Control.GameController.aggression = 0;
@@ -308,6 +307,7 @@ public class PlayerController : MonoBehaviour
                         {
                             FindObjectOfType<miss4>().win = true;
                         }
+                        FindObjectOfType<missioncontroller>().ShowAll();
                         BotController[] tempos = FindObjectsOfType<BotController>();
                         foreach (BotController s in tempos)
                         {

@@ -16,7 +16,7 @@ public class ScreenFader : MonoBehaviour
 
     public FadeState fadeState = FadeState.Out;
     public Image fadeImage;
-    // Alpha per second, so a fade takes 1 / fadeSpeed seconds.
+    // Alpha per second, so a fade takes 1 / fadeSpeed seconds, paused or not.
     public float fadeSpeed = 1f;
 
     void Update()
@@ -25,7 +25,7 @@ public class ScreenFader : MonoBehaviour
         if (fadeState == FadeState.In)
         {
             fadeImage.enabled = true;
-            c.a = Mathf.Min(1f, c.a + fadeSpeed * Time.deltaTime);
+            c.a = Mathf.Min(1f, c.a + fadeSpeed * Time.unscaledDeltaTime);
             if (c.a >= 1f)
             {
                 if (Control.GameController.Quit)
@@ -41,7 +41,7 @@ public class ScreenFader : MonoBehaviour
         }
         else
         {
-            c.a = Mathf.Max(0f, c.a - fadeSpeed * Time.deltaTime);
+            c.a = Mathf.Max(0f, c.a - fadeSpeed * Time.unscaledDeltaTime);
             fadeImage.enabled = c.a > 0f;
         }
         fadeImage.color = c;

@@ -13,6 +13,8 @@ public static class Time
 
     public static float time => (float)now;
     public static float deltaTime { get; internal set; }
+    /// <summary>The frame's length whatever timeScale is: 1/60 s.</summary>
+    public static float unscaledDeltaTime => 1f / 60;
     public static float timeScale { get; set; } = 1f;
     public static int frameCount { get; internal set; }
 }
