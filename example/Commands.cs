@@ -109,6 +109,8 @@ public static class Commands
     {
         var mp = UnityEngine.Object.FindObjectOfType<Move_player>();
         if (mp == null) return "no joysticks here";
+        var joy = side == "left" ? mp.joy1 : mp.joy2;
+        if (!joy.gameObject.activeInHierarchy) return "the " + side + " stick is not shown";
         if (side == "left")
         {
             mp.joy1.position = new Vector3(mp.joystart.x + x * 50, mp.joystart.y + y * 50, mp.joy1.position.z);

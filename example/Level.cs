@@ -242,7 +242,8 @@ public static partial class Scenes
         // ---- menus, fader, tutorials ----
         var menus = Ui("Menus", null, 960, 540);
         var pause = control.pause_menu = Panel("pause", menus, false);
-        Button("resume", pause, control.button_play);
+        // The resume button also brings the joysticks back, which the pause hid.
+        Button("resume", pause, () => { control.button_play(); gc.ShowJOY(); });
         Button("replay", pause, control.button_replay);
         Button("exit", pause, control.button_exit);
         Button("settings", pause, control.Button_Settings);
