@@ -41,8 +41,6 @@ public class Res_Man : MonoBehaviour {
             if (_t <= 0)
             {
                 _t = botAddDelay;
-                // The count rises before the cap check, so reaching botMax stops further spawns.
-                botNum++;
                 MakeBot();
             }
         }
@@ -52,6 +50,8 @@ public class Res_Man : MonoBehaviour {
     {
         if (CanMakeBot())
         {
+            // Only a spawn is counted, so a place that a death frees is filled again.
+            botNum++;
             // Sin and Cos take radians; the whole-number angle still places the spawn exactly
             // radius away.
             int dist_y = Random.Range(0, 360);

@@ -10,6 +10,20 @@ public class WeaponController : MonoBehaviour
     public int currentWeaponId;
     public bool isFire;
 
+    /// <summary>
+    /// The spare magazines come from the shop's saved counts (Shop.SaveShopPrefs), before
+    /// PlayerController's Awake makes sure the pistol has one.
+    /// </summary>
+    void Awake()
+    {
+        Shop shop = FindObjectOfType<GameController>().shop.GetComponent<Shop>();
+        shop.GetShopPrefs();
+        for (int i = 0; i < weapons.Length; i++)
+        {
+            weapons[i].bulletsMag = shop.mags[i];
+        }
+    }
+
     public void ChangeWeaponTo(int id)
     {
         currentWeaponId = id;
