@@ -6,22 +6,19 @@ namespace UnityEngine;
 /// <summary>Keeps its parameters and the state last played; it animates nothing.</summary>
 public class Animator : Behaviour
 {
-    /// <summary>Parameter values by name: int, float or bool; a set trigger is true until ResetTrigger.</summary>
+    /// <summary>Parameter values by name: int, float or bool; a set trigger stays true.</summary>
     public Dictionary<string, object> parameters { get; private set; } = new Dictionary<string, object>();
     /// <summary>The state last passed to Play ("" before).</summary>
     public string state { get; private set; } = "";
 
     public void SetInteger(string name, int value) => parameters[name] = value;
     public void SetFloat(string name, float value) => parameters[name] = value;
-    public void SetBool(string name, bool value) => parameters[name] = value;
     public void SetTrigger(string name) => parameters[name] = true;
-    public void ResetTrigger(string name) => parameters[name] = false;
 
     public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
     public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-    public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-    /// <summary>True when the trigger was set and not reset since.</summary>
-    public bool GetTrigger(string name) => GetBool(name);
+    /// <summary>True once the trigger has been set.</summary>
+    public bool GetTrigger(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
 
     public void Play(string stateName) => state = stateName;
 

@@ -218,7 +218,6 @@ public struct Color
 
     public static Color green => new Color(0, 1, 0);
     public static Color white => new Color(1, 1, 1);
-    public static Color black => new Color(0, 0, 0);
     public static Color clear => new Color(0, 0, 0, 0);
 
     public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";

@@ -63,8 +63,6 @@ public class Transform : Component
         }
     }
 
-    public int childCount => kids.Count;
-    public Transform GetChild(int index) => kids[index];
 
     /// <summary>A direct child (inactive ones too) by name; "a/b" goes down a path.</summary>
     public Transform Find(string name)
