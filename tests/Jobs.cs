@@ -357,6 +357,8 @@ public class Jobs : GameTest
         Do("press close", "wait 1", "move car to trigend", "wait 3");
         Assert.Equal("win", Panels);
         Assert.Equal(3, PlayerPrefs.GetInt("currmiss"));
+        Do("press exit", "wait 70");                 // the win repeats each frame: the fade still ends
+        Assert.Equal("levels", Show("panel"));
     }
 
     [Fact]
@@ -418,7 +420,7 @@ public class Jobs : GameTest
     [Fact]
     public void Job23_EscapeRun()
     {
-        Level(1);
+        Level(1, 5);                                 // mission 4's marker waits, hidden by the run
         Do("move player to missionRUn", "wait 3");
         Assert.Equal("You need a car to start this mission", Show("banner"));
         Do("move player 0 0 0", "wait 1");
@@ -432,6 +434,11 @@ public class Jobs : GameTest
         Do("wait 3.1s");
         Assert.Null(Show("banner"));
         Assert.Null(Object.FindObjectOfType<missionRUn>());
+        PC.mission_Timer = 0.5f;                     // stands for the rest of the 55 s
+        Do("wait 1s");
+        Assert.Equal("Failed", Show("banner"));
+        Assert.Equal("", Panels);                    // a failed run wins nothing
+        Assert.True(Obj("miss4").activeSelf);
     }
 
     [Fact]

@@ -126,6 +126,17 @@ public class Rules : GameTest
         Assert.Equal(win ? 2 : 1, PlayerPrefs.GetInt("LevelEnded"));
     }
 
+    [Fact]
+    public void CarInWater_EndsThePlayWithoutAWreck()
+    {
+        Level(1);
+        EnterCar();
+        Do("move car to Water", "wait 3");
+        Assert.Equal("end", Panels);
+        Assert.Equal(0, Obj("car").GetComponent<Damage_car>().health);
+        Assert.Equal("0", Show("timeScale"));
+    }
+
     [Theory]
     [InlineData("", 200)]
     [InlineData("0 0", 0)]                           // exactly 300 left
