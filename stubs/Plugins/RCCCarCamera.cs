@@ -5,7 +5,8 @@ public class RCCCarCamera : MonoBehaviour
 {
     public Transform playerCar;
     public float height = 2f;
-    public float distance = 6f;
+    // How far behind the car it rides.
+    private const float distance = 6f;
 
     void LateUpdate()
     {
