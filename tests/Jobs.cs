@@ -248,6 +248,10 @@ public class Jobs : GameTest
         var trees = Scenes.All.Where(g => g != null && g.name == "tree").ToList();
         Assert.InRange(trees.Count, 1, 8);           // thinned
         Assert.All(trees, t => Assert.Equal(Vector3.Distance(t.transform.position, Pos("Car_detected")) < 150, t.activeSelf));
+        Do("move player 0 0 300", "wait 400");       // the far cars go, new ones fill the band
+        Assert.Contains(cars, c => c == null);
+        Assert.Contains(Object.FindObjectsOfType<Car>(), c => !cars.Contains(c));
+        Assert.All(Object.FindObjectsOfType<Car>(), c => Assert.InRange(Vector3.Distance(c.transform.position, Pos("player")), 0, 250));
     }
 
     [Fact]
