@@ -12,8 +12,6 @@ public abstract class GameTest
         Host.Reset();
         Control.GameController = null;
         Control.rulecontrol = Control.girocontrol = Control.arrowcontrol = false;
-        Res_Car._carAIs = null;
-        spawnbotonwp._carAIs = null;
         UI.button = null;
         UI.butt = 0;
         Commands.Quit = false;
