@@ -10,7 +10,8 @@ using UnityEngine.UI;
 public static class Commands
 {
     public const string Help = "commands: buttons | press <button> [arg] | release fire | stick left|right <x> <y> | " +
-        "move <object> <x> <y> <z> | move <object> to <object> | where <object> | wait <n>[s] | axis <name> <value> | key <name> | show | quit";
+        "move <object> <x> <y> <z> | move <object> to <object> | where <object> | wait <n>[s] | axis <name> <value> | key <name> | " +
+        "pref <key> <value> | show | quit";
 
     /// <summary>Set by quit.</summary>
     public static bool Quit;
@@ -54,6 +55,10 @@ public static class Commands
                     if (w.Length != 2) return Help;
                     Host.SetKeyDown(w[1]);
                     return "key " + w[1] + " down next frame";
+                case "pref":
+                    if (w.Length != 3) return Help;
+                    PlayerPrefs.SetInt(w[1], int.Parse(w[2], Inv));
+                    return "saved " + w[1] + " = " + PlayerPrefs.GetInt(w[1]);
                 case "show":
                     return Show();
                 case "quit":
@@ -166,8 +171,26 @@ public static class Commands
             frames = (int)Math.Round(Time.timeScale > 0 ? s * 60 / Time.timeScale : s * 60);
         }
         else frames = int.Parse(arg, Inv);
-        for (int i = 0; i < frames; i++) Host.Frame();
+        for (int i = 0; i < frames; i++)
+        {
+            RestHidden();
+            Host.Frame();
+        }
         return "waited " + frames + " frames";
+    }
+
+    /// <summary>A hidden stick sends nothing: it reads 0, its knob back at the stick's centre, until it
+    /// is shown and pushed again.</summary>
+    static void RestHidden()
+    {
+        var mp = UnityEngine.Object.FindObjectOfType<Move_player>();
+        if (mp == null) return;
+        if (!mp.joy1.gameObject.activeInHierarchy) mp.joy1.localPosition = Vector3.zero;
+        if (!mp.joy2.gameObject.activeInHierarchy)
+        {
+            mp.joy2.localPosition = Vector3.zero;
+            Host.SetAxis("LookAround", 0);
+        }
     }
 
     static bool Shown(Component c) => c != null && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled);

@@ -187,12 +187,10 @@ public static partial class Scenes
         pc.score2 = Txt("score2", game, "");
         pc.health1 = Txt("health1", game, "");
         pc.health2 = Txt("health2", game, "");
-        // Level 15, open from the start, is the survival level: kills against the best score.
-        pc.survive = PlayerPrefs.GetInt("LevelCurrent") == 15;
-        pc.Time1 = Txt("Time1", game, "", goals || pc.survive);
-        pc.Time2 = Txt("Time2", game, "", goals || pc.survive);
-        pc.Kills1 = Txt("Kills1", game, "", pc.survive);
-        pc.Kills2 = Txt("Kills2", game, "", pc.survive);
+        pc.Time1 = Txt("Time1", game, "", goals);
+        pc.Time2 = Txt("Time2", game, "", goals);
+        pc.Kills1 = Txt("Kills1", game, "", false);
+        pc.Kills2 = Txt("Kills2", game, "", false);
         pc.Deliver = Txt("Deliver", game, "", false);
         pc.Destroy1 = Txt("Destroy1", game, "", goals);
         pc.Destroy2 = Txt("Destroy2", game, "", goals);
@@ -350,13 +348,18 @@ public static partial class Scenes
         Obj("marker", killGo);
         // A second box, 10 ahead of the marker, takes the delivered suv_wh once the first is off.
         foreach (var m in new[] { m0go, m1go, m2go }) Box(m, 6, 3, 6, true, 10);
-        // One story mission a level of the "level1" scene (level2 has goals instead): "currmiss", which each mission's win sets, picks it.
-        int currmiss = PlayerPrefs.GetInt("currmiss", 1);
+        // The story missions wait hidden; the "level1" scene hands them to GameController, which shows
+        // one (level2 has goals instead).
         var story = new[] { m0go, m1go, m2go, m3go, m4go };
         for (int i = 0; i < 5; i++)
         {
-            story[i].SetActive(!goals && i == currmiss - 1);
-            inner[i].SetActive(!goals && i == currmiss - 1);
+            story[i].SetActive(false);
+            inner[i].SetActive(false);
+        }
+        if (!goals)
+        {
+            gc.storyMissions = story;
+            gc.storyObjects = inner;
         }
         m0.miss = m1.miss = m2.miss = m3.miss = m4.miss = run.miss = kill.miss = banner;
         m0.player = m1.player = m2.player = m3.player = m4.player = player;

@@ -17,7 +17,7 @@ public class Car_detected : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        if(other.name == "Car_player")
+        if(other.name == "Car_player" && !control.by_auto_btn.activeSelf)
         {
             ugon.SetActive(false);
         }

@@ -324,6 +324,7 @@ public class Control : MonoBehaviour
             this.by_auto_btn.SetActive(false);
             this.by_shoot_btn.SetActive(true);
             this.radio_source.GetComponent<AudioSource>().Stop();
+            this.radiob = false;
             this.car_salon.SetActive(false);
             this.cam = 6;
         }

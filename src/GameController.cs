@@ -20,6 +20,39 @@ public class GameController : MonoBehaviour
     public float botRadius = 30f;
     public GameObject[] joysticks;
     public GameObject shop;
+    // The story missions' markers (tutorial, missions 1-4) and each one's own objects; a scene
+    // without story missions hands none.
+    public GameObject[] storyMissions = new GameObject[0];
+    public GameObject[] storyObjects = new GameObject[0];
+
+    /// <summary>
+    /// Shows the one story mission that "currmiss" (saved by each mission's win) points to, the
+    /// tutorial on a new game; before missioncontroller's Start lists the shown markers. Level 15
+    /// is the survival level: kills against the best score.
+    /// </summary>
+    void Awake()
+    {
+        int currmiss = PlayerPrefs.GetInt("currmiss", 1);
+        for (int i = 0; i < storyMissions.Length; i++)
+        {
+            storyMissions[i].SetActive(i == currmiss - 1);
+            storyObjects[i].SetActive(i == currmiss - 1);
+        }
+        if (PlayerPrefs.GetInt("LevelCurrent") == 15)
+        {
+            playerController.survive = true;
+            playerController.UpdMissionGUI();
+        }
+    }
+
+    /// <summary>
+    /// Play starts at normal speed, whatever the last scene left: a won mission calls Win, which
+    /// stops time, on every frame until the next scene loads.
+    /// </summary>
+    void Start()
+    {
+        Time.timeScale = 1f;
+    }
 
     /// <summary>
     /// Spawns a pursuit bot botRadius away from the player while fewer than botMax are alive.

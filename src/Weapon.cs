@@ -42,7 +42,13 @@ public class Weapon : MonoBehaviour
         }
         if (hurt != null)
         {
+            bool alive = hurt.health > 0;
             hurt.health -= damage;
+            // A person shot dead counts as aggression, once; a pursuit bot counts its own death.
+            if (alive && hurt.health <= 0 && hurt.GetComponent<Death_man>())
+            {
+                Control.GameController.aggression++;
+            }
         }
     }
 

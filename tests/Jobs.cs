@@ -52,6 +52,11 @@ public class Jobs : GameTest
         Assert.StartsWith("on |", Show("radio"));
         Do("press radio");
         Assert.StartsWith("off |", Show("radio"));
+        EnterCar();
+        Do("press radio", "press car", "wait 2");
+        Assert.StartsWith("off |", Show("radio"));   // getting out stops it
+        Do("press radio");
+        Assert.StartsWith("on |", Show("radio"));
     }
 
     [Fact]
@@ -85,6 +90,9 @@ public class Jobs : GameTest
         Assert.Equal("on foot", Show("car"));
         Assert.False(Ctl.carcontroll.enabled);
         Near(new Vector3(8, 0, 12), Pos("player"), 0.2f);
+        EnterCar("van");
+        Do("move van 8.5 0 12", "wait 3", "move van 8.5 0 40", "wait 3");   // past the parked car
+        Assert.Equal("pressed car", Do("press car"));
     }
 
     [Fact]
@@ -124,6 +132,11 @@ public class Jobs : GameTest
     public void Job08_WantedLevelAndPursuit()
     {
         Level(1);
+        Do("wait 15s", "move player -60 0 -75", "move ai_ -60 0 -71", "wait 3", "press fire", "wait 30", "release fire");
+        Assert.InRange(PC.money, 510, 519);          // a person shot dead
+        Assert.Equal(1, Ctl.status);
+        Assert.Single(Cops);
+        KillCops();
         EnterCar();
         Assert.Equal(1, Ctl.status);                 // a stolen car
         Do("press car", "wait 8s");
@@ -150,13 +163,16 @@ public class Jobs : GameTest
         Assert.Equal(0.7f, Obj("PlayerModel").GetComponent<Animator>().GetFloat("Speed_f"), 3);
         Do("stick left 0 0", "stick right 1 0", "wait 10");
         Assert.Equal(40, Yaw("player"), 0.5);        // 4 degrees a frame
+        Do("press pause", "wait 30", "press resume", "wait 10");
+        Assert.Equal(40, Yaw("player"), 0.5);        // a hidden stick reads 0, and rests when shown
     }
 
     [Fact]
     public void Job10_WeaponsAndAim()
     {
         Level(1);
-        Do("move player -60 0 -75", "move ai_ -60 0 -70", "wait 3");
+        Do("stick right 1 0", "wait 45", "stick right 0 0");  // faces -z
+        Do("move player -60 0 -70", "move ai_ -60 0 -74", "wait 3");
         var man = Obj("ai_").GetComponent<Player>();
         Assert.Equal(man.transform, WC.weapons[0].target);
         Do("press weapon 2", "wait 1");
@@ -198,6 +214,8 @@ public class Jobs : GameTest
         Assert.Equal(400, PlayerPrefs.GetInt("Score0"));
         Do("press exit", "wait 70", "press level 15", "wait 2");
         Assert.Equal(400, PC.money);                 // read back, in the survival level
+        Refresh();
+        Assert.StartsWith("Best Score", Show("labels"));
         Do("move player to missiondestroy", "wait 6s");
         KillCops(1);
         PC.player.health = 0;
@@ -313,6 +331,7 @@ public class Jobs : GameTest
         Near((new Vector3(-50, 0, 220)).normalized, Arrow.transform.forward, 0.01f);
         Do("wait 56s");                              // the run ends
         Assert.True(Obj("missiondestroy").activeSelf);   // ShowAll
+        Assert.False(Obj("miss1").activeSelf);       // but no story mission: all won
     }
 
     [Fact]
@@ -361,8 +380,9 @@ public class Jobs : GameTest
         Do("press close", "wait 1", "move car to trigend", "wait 3");
         Assert.Equal("win", Panels);
         Assert.Equal(3, PlayerPrefs.GetInt("currmiss"));
-        Do("press exit", "wait 70");                 // the win repeats each frame: the fade still ends
-        Assert.Equal("levels", Show("panel"));
+        Do("press replay", "wait 70");               // the win repeats each frame: the fade still ends
+        Assert.Equal("1", Show("timeScale"));        // and the next level plays
+        Assert.True(Obj("miss2").activeSelf);
     }
 
     [Fact]

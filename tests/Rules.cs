@@ -169,6 +169,32 @@ public class Rules : GameTest
     }
 
     [Fact]
+    public void Weapon_ACopShotDeadCountsOnce()
+    {
+        Level(1);
+        Ctl.mission = true;
+        Ctl.status = 1;
+        Do("wait 16s");
+        Cops.Single().transform.position = new Vector3(0, 0, 3);
+        Do("wait 1", "press fire", "wait 30", "release fire", "wait 1");
+        Assert.Empty(Cops);
+        Assert.Equal(1, Ctl.aggression);
+    }
+
+    [Theory]
+    [InlineData("", 1, "mission0")]                  // a new game: the tutorial
+    [InlineData("pref currmiss 3", 1, "miss2")]
+    [InlineData("", 2, "")]                          // the goals level shows none
+    public void StoryMission_TheSavedOneShows(string pref, int level, string shown)
+    {
+        if (level > 1) Menu(level - 1);
+        Do(pref, "press play", "press level " + level, "wait 2");
+        string[] story = { "mission0", "miss1", "miss2", "miss3", "miss4" };
+        Assert.Equal(shown, string.Join(" ", story.Where(n => Commands.Find(n).activeSelf)));
+        Assert.Equal(shown.Length > 0 ? 1 : 0, Enumerable.Range(0, 5).Count(i => Commands.Find("mission_objects" + i).activeSelf));
+    }
+
+    [Fact]
     public void Weapon_ReloadsFromSpareThenRunsOutUntilBought()
     {
         Level(1);

@@ -1,11 +1,12 @@
-// Stand-in for the Unity engine: colliders as axis-aligned boxes, triggers, raycasts, the character
-// controller, Rigidbody and the NavMeshAgent.
+// Stand-in for the Unity engine: colliders as boxes (a box collider turns and scales with its object),
+// triggers, raycasts, the character controller, Rigidbody and the NavMeshAgent.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine;
 
-/// <summary>A collider is an axis-aligned box in world space; rotation is ignored.</summary>
+/// <summary>A collider is an axis-aligned box in world space: for a turned box collider, the bound of
+/// the turned box.</summary>
 public abstract class Collider : Component
 {
     public bool enabled { get; set; } = true;
@@ -13,13 +14,22 @@ public abstract class Collider : Component
 
     internal abstract void GetBox(out Vector3 min, out Vector3 max);
 
-    internal void Box(Vector3 center, Vector3 size, out Vector3 min, out Vector3 max)
+    /// <summary>With turn, center and the box turn (and scale) with the transform; without, the box
+    /// stays upright at transform.position + center.</summary>
+    internal void Box(Vector3 center, Vector3 size, bool turn, out Vector3 min, out Vector3 max)
     {
-        Vector3 c = transform.position + center, half = Vector3.Scale(size, transform.lossyScale) * 0.5f;
-        half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
+        Vector3 c = transform.position + center, half = Abs(Vector3.Scale(size, transform.lossyScale) * 0.5f);
+        if (turn)
+        {
+            Quaternion r = transform.rotation;
+            c = transform.TransformPoint(center);
+            half = Abs(r * new Vector3(half.x, 0, 0)) + Abs(r * new Vector3(0, half.y, 0)) + Abs(r * new Vector3(0, 0, half.z));
+        }
         min = c - half;
         max = c + half;
     }
+
+    static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 }
 
 public class BoxCollider : Collider
@@ -27,7 +37,7 @@ public class BoxCollider : Collider
     public Vector3 center { get; set; }
     public Vector3 size { get; set; } = Vector3.one;
 
-    internal override void GetBox(out Vector3 min, out Vector3 max) => Box(center, size, out min, out max);
+    internal override void GetBox(out Vector3 min, out Vector3 max) => Box(center, size, true, out min, out max);
 }
 
 /// <summary>Moves its object on request; the ground is the plane y = 0.</summary>
@@ -40,7 +50,7 @@ public class CharacterController : Collider
     public bool isGrounded { get; private set; }
 
     internal override void GetBox(out Vector3 min, out Vector3 max) =>
-        Box(center, new Vector3(2 * radius, height, 2 * radius), out min, out max);
+        Box(center, new Vector3(2 * radius, height, 2 * radius), false, out min, out max);
 
     /// <summary>Moves the object by motion, never below y = 0. A disabled controller does not move.</summary>
     public void Move(Vector3 motion)
