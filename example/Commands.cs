@@ -94,6 +94,7 @@ public static class Commands
 
     static string Press(string name)
     {
+        Host.RunPendingStarts();
         var b = Shown().FirstOrDefault(x => x.Name == name);
         if (b == null && Also.TryGetValue(name, out var other)) b = Shown().FirstOrDefault(x => x.Name == other);
         if (b == null)
@@ -112,6 +113,7 @@ public static class Commands
 
     static string Stick(string side, float x, float y)
     {
+        Host.RunPendingStarts();
         var mp = UnityEngine.Object.FindObjectOfType<Move_player>();
         if (mp == null) return "no joysticks here";
         var joy = side == "left" ? mp.joy1 : mp.joy2;

@@ -31,7 +31,10 @@ public class Jobs : GameTest
     [Fact]
     public void Job02_PauseAndResume_CarControllerOffWhilePaused()
     {
-        Level(1);
+        PlayerPrefs.SetInt("currmiss", 6);
+        Do("press play", "press level 1", "press pause");   // no frame between the load and the tap
+        Assert.Equal("pause", Panels);
+        Do("press resume", "wait 1");
         EnterCar();
         Do("press pause", "wait 1");
         Assert.Equal("0", Show("timeScale"));

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the host's side of it (scenes, prefabs, the frame loop, script
-// callbacks, coroutines and Destroy), driven by the example program and the tests.
+// callbacks, coroutines and Destroy), driven by the example program and the tests. The example runs the
+// pending Start calls (RunPendingStarts) before it hands a tap or a stick push to the scripts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -93,6 +94,17 @@ public static class Host
             inFrame = false;
             Input.keysNow.Clear();
         }
+        RunLoads();
+    }
+
+    /// <summary>A frame's first step alone, with no time passing: Start runs for the scripts that have not
+    /// started. The host calls it before it hands a tap or a stick push to the scripts, since in Unity a
+    /// scene's Start calls run before any input reaches it.</summary>
+    public static void RunPendingStarts()
+    {
+        inFrame = true;
+        try { RunStarts(); }
+        finally { inFrame = false; }
         RunLoads();
     }
 
