@@ -336,8 +336,6 @@ public static partial class Scenes
         var kill = killGo.AddComponent<missiondestroy>();
         kill.kills1 = pc.Kills1.gameObject;
         kill.kills2 = pc.Kills2.gameObject;
-        // ShowAll leaves out the controller's last descendant: a spare one.
-        Obj("last", missions);
 
         m0.mission = Obj("marker", m0go);
         m1.mission = Obj("marker", m1go);
@@ -483,6 +481,7 @@ public static partial class Scenes
         var helpers = Obj("spawn_helpers");
         Obj("spawn_a", helpers);
         Obj("spawn_b", helpers).tag = "EditorOnly";
+        Obj("spawn_c", helpers).tag = "Undefinded";
         Obj("helper_check").AddComponent<findunfindened>().parent = helpers;
         var dancer = Obj("dancer", null, -25, 0, -95);
         dancer.AddComponent<TestAnim>().animator = dancer.AddComponent<Animator>();

@@ -115,7 +115,10 @@ public class Control : MonoBehaviour
                 if (this.cc.botNum < 1 && this.botnum < 1 && this.status != 0)
                 {
                     if (this._t > this.cc.botAddDelay / 2.0f)
+                    {
                         this.status--;
+                        this._t = 0f;
+                    }
                     this.aggression = 0;
                 }
             }

@@ -65,13 +65,16 @@ public class Damage_car : MonoBehaviour
         if (other.name == "Water")    
         { 
             // Setting health to 0 does not trigger the < 0 destruction; the water case ends the
-            // game directly.
+            // game directly, when it is the car the player is in.
             this.health = 0;
             GameObject gameObject = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
             gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
-            this.control.Pause = true;
-            Time.timeScale = 0f;
-            this.control.end_menu.SetActive(true);
+            if (this.control.name_car == this.cameras.name_car && this.control.by_auto_btn.activeSelf)
+            {
+                this.control.Pause = true;
+                Time.timeScale = 0f;
+                this.control.end_menu.SetActive(true);
+            }
         }
         // Collider names listed here (road, terrain, waypoints, spawners, detectors, pedestrians)
         // cause no damage; every other collider name costs 1 health.

@@ -9,8 +9,8 @@ public class Hide_car : MonoBehaviour
 
     private void Start()
     {
-        // The list is captured once at Start, so cars spawned later are never managed, and a
-        // destroyed car leaves a dead entry that throws on access.
+        // The list is captured once at Start, so cars spawned later are never managed; a destroyed
+        // car's entry is skipped.
         car = GameObject.FindGameObjectsWithTag("car");
     }
 
@@ -18,6 +18,7 @@ public class Hide_car : MonoBehaviour
     {
         for (int i = 0; i < this.car.Length; i++)
         {
+            if (this.car[i] == null) continue;
             Vector3 target = this.car[i].transform.position - this.transform.position;
             float num = target.magnitude;
             if (num < 100f)

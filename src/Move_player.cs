@@ -98,8 +98,8 @@ public class Move_player : MonoBehaviour
             // The ray starts a quarter unit ahead of the weapon along its forward axis.
             Ray ray = new Ray(wpc.weapons[wpc.currentWeaponId].transform.position + direction * 0.25f, direction);
             RaycastHit hit;
-            // With no hit the marker stays where it was, even when the weapon has a target.
-            if (Physics.Raycast(ray, out hit, 50))
+            // With no hit and no target the marker stays where it was.
+            if (Physics.Raycast(ray, out hit, 50) || wpc.weapons[wpc.currentWeaponId].target != null)
             {
                 if (wpc.weapons[wpc.currentWeaponId].target != null)
                 {
@@ -213,12 +213,16 @@ public class Move_player : MonoBehaviour
             animator.SetFloat("velocity_x", joy.x);
             animator.SetFloat("velocity_z", joy.y);
 
-            // Inside the dead zone only gravity moves the player, and pitch and roll are cleared.
-            if (((Mathf.Abs(joy.x) < 0.05f) && (Mathf.Abs(joy.y) <= 0.05f)))
+            // On the ground the fall starts again from rest.
+            if (controller.isGrounded)
+                vSpeed = 0;
+
+            // Below the walk, run, back and strafe thresholds only gravity moves the player, and
+            // pitch and roll are cleared.
+            if (Mathf.Abs(joy.x) <= 0.25f && joy.y <= 0.3f && joy.y >= -0.5f)
             {
 
-                // Gravity builds vSpeed every frame the player moves, and nothing shown resets it,
-                // so the fall keeps speeding up.
+                // Gravity builds vSpeed every frame the player is off the ground.
                 vSpeed -= gravity * Time.deltaTime;
                 Vector3 moveZero = Vector3.zero;
                 moveZero.y = vSpeed;
@@ -247,7 +251,6 @@ public class Move_player : MonoBehaviour
                         // Strafing while running runs at half the forward rate; the sign of x is
                         // put back by the -1 because squaring loses it.
                         moveVerticalback = transform.right * speedMove * 2 * (-1) * joy.x * joy.x * 0.5f;
-                        vSpeed -= gravity * Time.deltaTime;
                         moveVerticalback.y = vSpeed;
                         controller.Move(moveVerticalback * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.7f);
@@ -255,7 +258,6 @@ public class Move_player : MonoBehaviour
                     else if (joy.x > 0.25f)
                     {
                         moveVerticalback = transform.right * speedMove * 2 * joy.x * joy.x * 0.5f;
-                        vSpeed -= gravity * Time.deltaTime;
                         moveVerticalback.y = vSpeed;
                         controller.Move(moveVerticalback * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.7f);
@@ -289,7 +291,6 @@ public class Move_player : MonoBehaviour
                     {
 
                         moveVerticalback = transform.right * speedMove * (-1) * joy.x * joy.x * 0.5f;
-                        vSpeed -= gravity * Time.deltaTime;
                         moveVerticalback.y = vSpeed;
                         controller.Move(moveVerticalback * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.2f);
@@ -298,7 +299,6 @@ public class Move_player : MonoBehaviour
                     {
 
                         moveVerticalback = transform.right * speedMove * joy.x * joy.x * 0.5f;
-                        vSpeed -= gravity * Time.deltaTime;
                         moveVerticalback.y = vSpeed;
                         controller.Move(moveVerticalback * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.2f);

@@ -117,7 +117,7 @@ public class Shop : MonoBehaviour
 
             GameObject.Find("FPSController").GetComponent<PlayerController>().UpdateWGUI();
 
-            UpdateBtn(id);
+            for (int i = 0; i < 7; i++) UpdateBtn(i);
 
             // The shop's count becomes the weapon's spare-magazine count.
             wc.weapons[id].bulletsMag = mags[id];

@@ -20,11 +20,11 @@ public class findunfindened : MonoBehaviour {
 		}
 		for(int i=0;i<child.Count;i++){
 			if(child[i].gameObject.tag=="Player" || child[i].gameObject.tag=="Untagged" || child[i].gameObject.tag=="car" || child[i].gameObject.tag=="WP" || child[i].gameObject.tag=="tank"){
-				// Removal shifts later items down, so the scan restarts.
+				// Removal shifts later items down, so the scan restarts at 0 after the increment.
 				child.Remove(child[i]);
-				i=0;
+				i=-1;
 			} else if(child[i].gameObject.tag=="Undefinded"){
-				i=0;
+				// Kept in the list; the scan goes on.
 			}
 		}
 		// Deactivated only after collecting, since the search skips inactive objects.

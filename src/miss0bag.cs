@@ -27,11 +27,11 @@ public class miss0bag : MonoBehaviour {
 					Instantiate(bot[i], transform.position+spawn, Quaternion.Euler(new Vector3(0,Random.Range(0, 360),0)));
 					gameObject.SetActive(false);
 					other.GetComponent<WeaponController>().weapons[0].bulletsInMag = 8;
-					other.GetComponent<WeaponController>().weapons[0].bulletsMag++;
 					// The kill count restarts here, because mission0 ends the battle once it goes
 					// above 1.
 					cc.cc.playerController.mission_Kills = 0;
 				}
+				other.GetComponent<WeaponController>().weapons[0].bulletsMag++;
 			}
 			else
 			{

@@ -26,8 +26,8 @@ public class missioncontroller : MonoBehaviour {
 
 	public void ShowAll()
 	{
-		// Starts at 1 to skip this object and leaves out the last entry of the list.
-		for (int i = 1; i<missionStart.Length-1; i++)
+		// Starts at 1 to skip this object.
+		for (int i = 1; i<missionStart.Length; i++)
 		{
 			if( missionStart[i]!=null)
 			{

@@ -55,7 +55,7 @@ public class spawnbotonwp : MonoBehaviour
                     {
                         Vector3 distance = WP[i].transform.position - res_car.transform.position;
                         float dist = distance.magnitude;
-                        if (lowDist < dist)
+                        if (lowDist < dist && dist < HightDist)
                         {
                             // Integer Random.Range excludes its upper bound, so IDcar falls in
                             // 0..Length-1.

@@ -41,18 +41,20 @@ public class treeopt : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// With more than 1000 entries the list is rebuilt every frame.
+		// With more than 1000 entries the destroyed trees are dropped from the list; trees switched off
+		// for distance stay in it.
 		if(gos.Length>1000){
-			gos = GameObject.FindGameObjectsWithTag("TREE");
+			gos = System.Array.FindAll(gos, g => g != null);
 			Debug.Log(gos.Length);
 		}
 		// Checks 11 entries per frame while x advances by 10, so neighbouring batches share one
 		// entry.
 		for(int i=0;i<=10;i++){
 			if(x+i>=gos.Length){
-					// Past the end, i jumps out of the loop and the scan restarts at 0.
+					// Past the end, i jumps out of the loop and the scan restarts at 0 once the
+					// step below adds 10.
 					i=1000;
-					x=0;
+					x=-10;
 			} else
 			if(gos[x+i]!=null){
 				if(Vector3.Distance(gos[x+i].transform.position,player.transform.position)<dist){

@@ -142,8 +142,11 @@ public class Jobs : GameTest
         KillCops();
         EnterCar();
         Assert.Equal(1, Ctl.status);                 // a stolen car
-        Do("press car", "wait 8s");
-        Assert.Equal(0, Ctl.status);                 // no bots: it falls
+        Ctl.status = 3;
+        Do("wait 8s");
+        Assert.Equal(2, Ctl.status);                 // no bots: one step each half spawn delay
+        Do("press car", "wait 13s");
+        Assert.Equal(0, Ctl.status);
         Do("move player to missiondestroy", "wait 1s");
         int s = Ctl.status;
         Assert.InRange(s, 3, 4);
@@ -168,6 +171,10 @@ public class Jobs : GameTest
         Assert.Equal(40, Yaw("player"), 0.5);        // 4 degrees a frame
         Do("press pause", "wait 30", "press resume", "wait 10");
         Assert.Equal(40, Yaw("player"), 0.5);        // a hidden stick reads 0, and rests when shown
+        Do("wait 20s", "move player 0 10 0", "wait 1");   // off a ledge after standing
+        Assert.True(Pos("player").y > 9.99f);
+        Do("stick left 1 1", "wait 30");             // running and strafing: one gravity step a frame
+        Assert.True(Pos("player").y > 9.7f);
     }
 
     [Fact]
@@ -333,7 +340,8 @@ public class Jobs : GameTest
         Near(new Vector3(50, 0, 80), Arrow.transform.position);
         Near((new Vector3(-50, 0, 220)).normalized, Arrow.transform.forward, 0.01f);
         Do("wait 56s");                              // the run ends
-        Assert.True(Obj("missiondestroy").activeSelf);   // ShowAll
+        Assert.True(Obj("missiondestroy").activeSelf);   // ShowAll, the last marker too
+        Assert.True(Obj("missiondestroy").transform.Find("marker").gameObject.activeSelf);
         Assert.False(Obj("miss1").activeSelf);       // but no story mission: all won
     }
 
@@ -354,8 +362,10 @@ public class Jobs : GameTest
         foreach (var p in new[] { "next_point1", "next_point2", "startbag" }) Do("move player to " + p, "wait 3");
         Assert.Equal("tutor0.5", Panels);
         Assert.Equal(Pos("bag"), Arrow.target);
+        int mags = WC.weapons[0].bulletsMag;
         Do("press next", "press close", "wait 1", "move player to bag", "wait 3");
         Assert.Equal("tutor0.8", Panels);
+        Assert.Equal(mags + 1, WC.weapons[0].bulletsMag);  // one spare magazine, however many bots
         Assert.Equal(2, Cops.Length);
         Do("press next", "press next", "press next", "press close", "wait 1");
         KillCops();
@@ -553,7 +563,7 @@ public class Jobs : GameTest
         Assert.All(buildings, b => Assert.Null(b.GetComponent<MeshRenderer>()));
         Assert.All(buildings, b => Assert.Null(b.GetComponent<MeshFilter>()));
         Assert.All(Scenes.All.Where(g => g.name == "point_man"), g => Assert.False(g.GetComponent<Renderer>().enabled));
-        Assert.False(Obj("spawn_helpers").activeSelf);
+        Assert.False(Obj("spawn_helpers").activeSelf);   // its "Undefinded" child does not stall the scan
     }
 
     [Fact]

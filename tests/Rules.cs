@@ -131,6 +131,8 @@ public class Rules : GameTest
     {
         Level(1);
         EnterCar();
+        Do("move van to Water", "wait 3");
+        Assert.Equal("", Panels);                    // another car: play goes on
         Do("move car to Water", "wait 3");
         Assert.Equal("end", Panels);
         Assert.Equal(0, Obj("car").GetComponent<Damage_car>().health);
@@ -254,5 +256,18 @@ public class Rules : GameTest
         Assert.Equal(n - 1, People);
         Do("wait 4s");                               // more than one spawn delay (3 s)
         Assert.Equal(n, People);
+    }
+
+    [Fact]
+    public void Trees_OverTenAndOverAThousand_EachTakesItsTurn()
+    {
+        Level(1);
+        new GameObject("forest").AddComponent<treeopt>().dist = 150;
+        var trees = Enumerable.Range(0, 1100).Select(i => new GameObject("tree") { tag = "TREE" }).ToList();
+        Do("wait 200");                              // one pass, past the end and round again
+        Do("move player 0 0 1000", "wait 200");
+        Assert.DoesNotContain(trees, t => t.activeSelf);     // the first ten too
+        Do("move player 0 0 0", "wait 200");
+        Assert.All(trees, t => Assert.True(t.activeSelf));   // switched-off trees stay listed
     }
 }
