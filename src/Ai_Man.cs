@@ -79,10 +79,10 @@ public class Ai_Man : MonoBehaviour
                 this.controller.SetDestination(curr_point.position);
             }
             Vector3 target = this.res_Man.transform.position - this.transform.position;
-            float num = target.magnitude;
+            float distance = target.magnitude;
             // Past 80 units from the spawner, the slot in res_Man.man is cleared and the count
             // dropped before destroying, so the spawner can refill it.
-            if (num > this.lifeDistance)
+            if (distance > this.lifeDistance)
             {
                 this.res_Man.man[this.i] = 0;
                 this.res_Man.botNum--;

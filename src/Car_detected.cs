@@ -34,7 +34,7 @@ public class Car_detected : MonoBehaviour
                 {
                     ugon.SetActive(true);
                 }
-                Cameras componentInParent = other.GetComponent<Cameras>();
+                Cameras cameras = other.GetComponent<Cameras>();
                 control.car_transform = other.transform;
                 control.carcontroll = control.car_transform.GetComponent<RCCCarControllerV2>();
                 control.carcontroll.useAccelerometerForSteer = Control.girocontrol;
@@ -42,14 +42,14 @@ public class Car_detected : MonoBehaviour
 
                 // Exactly five views are copied, so each car's Cameras.View must hold at least
                 // five entries.
-                control.View[0] = componentInParent.View[0];
-                control.View[1] = componentInParent.View[1];
-                control.View[2] = componentInParent.View[2];
-                control.View[3] = componentInParent.View[3];
-                control.View[4] = componentInParent.View[4];
-                control.name_car = componentInParent.name_car;
-                control.car_body = componentInParent.car_body;
-                control.car_salon = componentInParent.car_salon;
+                control.View[0] = cameras.View[0];
+                control.View[1] = cameras.View[1];
+                control.View[2] = cameras.View[2];
+                control.View[3] = cameras.View[3];
+                control.View[4] = cameras.View[4];
+                control.name_car = cameras.name_car;
+                control.car_body = cameras.car_body;
+                control.car_salon = cameras.car_salon;
                 i++;
             }
             // i only ever increases, so once any car has been detected this clear never runs

@@ -12,8 +12,8 @@ public class City_district : MonoBehaviour
        for(int i =0; i < district.Length; i++)
         {
             Vector3 target = this.district[i].transform.position - base.transform.position;
-            float num = target.magnitude;
-            if (num < 100.0f)
+            float distance = target.magnitude;
+            if (distance < 100.0f)
             {
                 if (!this.district[i].activeSelf)
                 {

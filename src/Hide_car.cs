@@ -20,8 +20,8 @@ public class Hide_car : MonoBehaviour
         {
             if (this.car[i] == null) continue;
             Vector3 target = this.car[i].transform.position - this.transform.position;
-            float num = target.magnitude;
-            if (num < 100f)
+            float distance = target.magnitude;
+            if (distance < 100f)
             {
                 if (!this.car[i].activeSelf)
                 {

@@ -58,23 +58,23 @@ public class Move_player : MonoBehaviour
     /// Returns the object nearest to target, or null for an empty list; the random pick is kept
     /// only when nothing lies within a squared distance of 10000 (100 units).
     /// </summary>
-    GameObject closedobj(List<GameObject> obj, GameObject target)
+    GameObject ClosestObject(List<GameObject> obj, GameObject target)
     {
-        float maxdist = 10000;
+        float minDist = 10000;
         if (obj.Count > 0)
         {
-            GameObject closed = obj[Random.Range(0, obj.Count)];
+            GameObject closest = obj[Random.Range(0, obj.Count)];
             for (int i = 0; i < obj.Count; i++)
             {
-                // Squared distances are compared, so no square root is taken; maxdist shrinks to
+                // Squared distances are compared, so no square root is taken; minDist shrinks to
                 // each closer hit.
-                if ((target.transform.position - obj[i].transform.position).sqrMagnitude < maxdist)
+                if ((target.transform.position - obj[i].transform.position).sqrMagnitude < minDist)
                 {
-                    maxdist = (target.transform.position - obj[i].transform.position).sqrMagnitude;
-                    closed = obj[i];
+                    minDist = (target.transform.position - obj[i].transform.position).sqrMagnitude;
+                    closest = obj[i];
                 }
             }
-            return closed;
+            return closest;
         }
         return null;
     }
@@ -83,7 +83,7 @@ public class Move_player : MonoBehaviour
     /// Moves the aim marker to the current weapon's target, or to what its forward ray hits within
     /// 50 units.
     /// </summary>
-    void pricelaim()
+    void PlaceCrosshair()
     {
         // Runs on one frame in ten, so the marker updates about six times a second at 60 fps.
         if (Time.frameCount % 10 == 1)
@@ -123,7 +123,7 @@ public class Move_player : MonoBehaviour
     /// <summary>
     /// Maps weapon id 0..6 to animator type 1..7; any other id leaves type unchanged.
     /// </summary>
-    void changenumber()
+    void UpdateWeaponType()
     {
         switch (wpc.currentWeaponId)
         {
@@ -176,8 +176,8 @@ public class Move_player : MonoBehaviour
             // The turn input's x comes from the LookAround axis, not from joy2's screen position.
             joyHor = new Vector2(axisheight_joy2, joyHor_y);
 
-            pricelaim();
-            changenumber();
+            PlaceCrosshair();
+            UpdateWeaponType();
             animator.SetInteger("Weapon_Type", type);
 
             // The reload trigger fires once when the magazine empties; oneshot resets only after
@@ -193,7 +193,7 @@ public class Move_player : MonoBehaviour
             }
             else
             {
-                changenumber();
+                UpdateWeaponType();
                 animator.SetInteger("Weapon_Type", type);
                 oneshot = false;
                 if (wpc.isFire)
@@ -240,26 +240,26 @@ public class Move_player : MonoBehaviour
                 // and speedMove 50, that is 100 units per second forward.
                 if (joy.y > 0.8f)
                 {
-                    Vector3 moveVerticalback = transform.forward * speedMove * 2 * joy.y * joy.y;
+                    Vector3 move = transform.forward * speedMove * 2 * joy.y * joy.y;
                     vSpeed -= gravity * Time.deltaTime;
-                    moveVerticalback.y = vSpeed;
-                    controller.Move(moveVerticalback * Time.deltaTime);
+                    move.y = vSpeed;
+                    controller.Move(move * Time.deltaTime);
                     animator.SetFloat("Speed_f", 0.7f);
                     //*bezy beg*
                     if (joy.x < -0.25f)
                     {
                         // Strafing while running runs at half the forward rate; the sign of x is
                         // put back by the -1 because squaring loses it.
-                        moveVerticalback = transform.right * speedMove * 2 * (-1) * joy.x * joy.x * 0.5f;
-                        moveVerticalback.y = vSpeed;
-                        controller.Move(moveVerticalback * Time.deltaTime);
+                        move = transform.right * speedMove * 2 * (-1) * joy.x * joy.x * 0.5f;
+                        move.y = vSpeed;
+                        controller.Move(move * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.7f);
                     }
                     else if (joy.x > 0.25f)
                     {
-                        moveVerticalback = transform.right * speedMove * 2 * joy.x * joy.x * 0.5f;
-                        moveVerticalback.y = vSpeed;
-                        controller.Move(moveVerticalback * Time.deltaTime);
+                        move = transform.right * speedMove * 2 * joy.x * joy.x * 0.5f;
+                        move.y = vSpeed;
+                        controller.Move(move * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.7f);
                     }
 
@@ -281,26 +281,26 @@ public class Move_player : MonoBehaviour
                 {
                     // Walking speed is speedMove * y^2, so at y = 0.5 and speedMove 50 that is
                     // 12.5 units per second.
-                    Vector3 moveVerticalback = transform.forward * speedMove * joy.y * joy.y;
+                    Vector3 move = transform.forward * speedMove * joy.y * joy.y;
                     vSpeed -= gravity * Time.deltaTime;
-                    moveVerticalback.y = vSpeed;
-                    controller.Move(moveVerticalback * Time.deltaTime);
+                    move.y = vSpeed;
+                    controller.Move(move * Time.deltaTime);
                     animator.SetFloat("Speed_f", 0.2f);
                     //*bezy medl*
                     if (joy.x < -0.25f)
                     {
 
-                        moveVerticalback = transform.right * speedMove * (-1) * joy.x * joy.x * 0.5f;
-                        moveVerticalback.y = vSpeed;
-                        controller.Move(moveVerticalback * Time.deltaTime);
+                        move = transform.right * speedMove * (-1) * joy.x * joy.x * 0.5f;
+                        move.y = vSpeed;
+                        controller.Move(move * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.2f);
                     }
                     else if (joy.x > 0.25f)
                     {
 
-                        moveVerticalback = transform.right * speedMove * joy.x * joy.x * 0.5f;
-                        moveVerticalback.y = vSpeed;
-                        controller.Move(moveVerticalback * Time.deltaTime);
+                        move = transform.right * speedMove * joy.x * joy.x * 0.5f;
+                        move.y = vSpeed;
+                        controller.Move(move * Time.deltaTime);
                         animator.SetFloat("Speed_f", 0.2f);
                     }
 
@@ -310,10 +310,10 @@ public class Move_player : MonoBehaviour
             else if (joy.y < -0.5f)
             {
                 // Backing up runs at half the squared rate, facing kept forward.
-                Vector3 moveVertical = transform.forward * speedMove * (-1) * joy.y * joy.y * 0.5f;
+                Vector3 move = transform.forward * speedMove * (-1) * joy.y * joy.y * 0.5f;
                 vSpeed -= gravity * Time.deltaTime;
-                moveVertical.y = vSpeed;
-                controller.Move(moveVertical * Time.deltaTime);
+                move.y = vSpeed;
+                controller.Move(move * Time.deltaTime);
                 animator.SetFloat("Speed_f", 0.2f);
             }
 
@@ -356,19 +356,19 @@ public class Move_player : MonoBehaviour
                 if (joy.x < -0.25f)
                 {
 
-                    Vector3 moveVertical = transform.right * speedMove * (-1) * joy.x * joy.x * 0.5f;
+                    Vector3 move = transform.right * speedMove * (-1) * joy.x * joy.x * 0.5f;
                     vSpeed -= gravity * Time.deltaTime;
-                    moveVertical.y = vSpeed;
-                    controller.Move(moveVertical * Time.deltaTime);
+                    move.y = vSpeed;
+                    controller.Move(move * Time.deltaTime);
                     animator.SetFloat("Speed_f", 0.2f);
                 }
                 else if (joy.x > 0.25f)
                 {
 
-                    Vector3 moveVertical = transform.right * speedMove * joy.x * joy.x * 0.5f;
+                    Vector3 move = transform.right * speedMove * joy.x * joy.x * 0.5f;
                     vSpeed -= gravity * Time.deltaTime;
-                    moveVertical.y = vSpeed;
-                    controller.Move(moveVertical * Time.deltaTime);
+                    move.y = vSpeed;
+                    controller.Move(move * Time.deltaTime);
                     animator.SetFloat("Speed_f", 0.2f);
                 }
             }

@@ -253,10 +253,10 @@ public class PlayerController : MonoBehaviour
                         Kills2.enabled = missionFlag_Kills;
                         UpdateMissionGUI();
 
-                        BotController[] tempos = FindObjectsOfType<BotController>();
-                        foreach (BotController s in tempos)
+                        BotController[] bots = FindObjectsOfType<BotController>();
+                        foreach (BotController bot in bots)
                         {
-                            Destroy(s.gameObject);
+                            Destroy(bot.gameObject);
                         }
 
                     }
@@ -308,10 +308,10 @@ public class PlayerController : MonoBehaviour
                             FindObjectOfType<miss4>().win = true;
                         }
                         FindObjectOfType<missioncontroller>().ShowAll();
-                        BotController[] tempos = FindObjectsOfType<BotController>();
-                        foreach (BotController s in tempos)
+                        BotController[] bots = FindObjectsOfType<BotController>();
+                        foreach (BotController bot in bots)
                         {
-                            Destroy(s.gameObject);
+                            Destroy(bot.gameObject);
                         }
                         
                     }

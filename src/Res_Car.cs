@@ -74,21 +74,21 @@ public class Res_Car : MonoBehaviour {
         }
     }
 
-    GameObject closedobj(GameObject[] obj, GameObject target)
+    GameObject ClosestObject(GameObject[] obj, GameObject target)
     {
-        float maxdist = 10000;
+        float minDist = 10000;
         if (obj.Length > 0)
         {
-            GameObject closed = obj[Random.Range(0, obj.Length)];
+            GameObject closest = obj[Random.Range(0, obj.Length)];
             for (int i = 0; i < obj.Length; i++)
             {
-                if ((target.transform.position - obj[i].transform.position).sqrMagnitude < maxdist)
+                if ((target.transform.position - obj[i].transform.position).sqrMagnitude < minDist)
                 {
-                    maxdist = (target.transform.position - obj[i].transform.position).sqrMagnitude;
-                    closed = obj[i];
+                    minDist = (target.transform.position - obj[i].transform.position).sqrMagnitude;
+                    closest = obj[i];
                 }
             }
-            return closed;
+            return closest;
         }
         return null;
     }
@@ -104,20 +104,20 @@ public class Res_Car : MonoBehaviour {
 
             // The angle is in whole numbers passed straight to Sin and Cos, which read radians, so
             // points land at radius from the centre but not spread evenly by degree.
-            int dist_y = Random.Range(0, 360);
+            int angle = Random.Range(0, 360);
            
 
-            Vector3 pos = new Vector3(radius * Mathf.Sin(dist_y), 0, radius * Mathf.Cos(dist_y));
+            Vector3 pos = new Vector3(radius * Mathf.Sin(angle), 0, radius * Mathf.Cos(angle));
 
             GameObject tempBot = Instantiate(carAIs[rnd], this.transform.position + pos, Quaternion.Euler(new Vector3(0, Random.Range(0, 360), 0))) as GameObject;
-            // Throws if the scene has no "WP"-tagged objects, since closedobj then returns null.
-            currWP = closedobj(WP, tempBot).transform;
+            // Throws if the scene has no "WP"-tagged objects, since ClosestObject then returns null.
+            currWP = ClosestObject(WP, tempBot).transform;
             tempBot.name = "Car_player1";
             WP curr_wp = currWP.GetComponent<WP>();
-            Car wp_controller = tempBot.GetComponent<Car>();
-            wp_controller.res_Car = this;
-            wp_controller.current_wp = currWP.transform;
-            wp_controller.agent.SetDestination(currWP.transform.position);
+            Car car = tempBot.GetComponent<Car>();
+            car.res_Car = this;
+            car.current_wp = currWP.transform;
+            car.agent.SetDestination(currWP.transform.position);
         }
     }
 

@@ -54,8 +54,8 @@ public class Res_Man : MonoBehaviour {
             botNum++;
             // Sin and Cos take radians; the whole-number angle still places the spawn exactly
             // radius away.
-            int dist_y = Random.Range(0, 360);
-            Vector3 pos = new Vector3(radius * Mathf.Sin(dist_y), 0, radius * Mathf.Cos(dist_y));
+            int angle = Random.Range(0, 360);
+            Vector3 pos = new Vector3(radius * Mathf.Sin(angle), 0, radius * Mathf.Cos(angle));
 
             GameObject tempBot = Instantiate(bot[Random.Range(0, bot.Length)], this.transform.position + pos, Quaternion.Euler(new Vector3(0, Random.Range(0, 360), 0))) as GameObject;
             // The spawned person keeps a reference back to this spawner.

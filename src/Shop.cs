@@ -81,11 +81,11 @@ public class Shop : MonoBehaviour
         WeaponController wc = GameObject.Find("FPSController").GetComponent<WeaponController>();
         // Reloads any weapon with an empty magazine so purchased magazines are usable straight
         // away.
-        for (int uu = 0; uu < 7; uu++)
+        for (int i = 0; i < 7; i++)
         {
-            if (wc.weapons[uu].bulletsInMag == 0 && wc.weapons[uu])
+            if (wc.weapons[i].bulletsInMag == 0 && wc.weapons[i])
             {
-                wc.weapons[uu].WeaponRechargeNow();
+                wc.weapons[i].WeaponRechargeNow();
             }
         }
 

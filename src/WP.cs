@@ -14,10 +14,10 @@ public class WP : MonoBehaviour
     /// </summary>
     void  OnDrawGizmos()
     {
-         foreach(Transform prev_wp in next_wps){
-          if ( prev_wp != null ){
+         foreach(Transform next_wp in next_wps){
+          if ( next_wp != null ){
            Gizmos.color = Color.green;
-           Gizmos.DrawLine ( new Vector3(transform.position.x, transform.position.y + 5.0f, transform.position.z),  new Vector3(prev_wp.position.x, prev_wp.position.y + 5.0f, prev_wp.position.z));
+           Gizmos.DrawLine ( new Vector3(transform.position.x, transform.position.y + 5.0f, transform.position.z),  new Vector3(next_wp.position.x, next_wp.position.y + 5.0f, next_wp.position.z));
          }}
        }
 }

@@ -37,13 +37,13 @@ public class aim : MonoBehaviour
     {
         objs.RemoveAll(o => o == null);
         Transform nearest = null;
-        float maxdist = float.MaxValue;
+        float minDist = float.MaxValue;
         foreach (GameObject o in objs)
         {
             float dist = (o.transform.position - wc.transform.position).sqrMagnitude;
-            if (dist < maxdist)
+            if (dist < minDist)
             {
-                maxdist = dist;
+                minDist = dist;
                 nearest = o.transform;
             }
         }

@@ -20,10 +20,10 @@ public class miss0bag : MonoBehaviour {
 				FindObjectOfType<mission0>().bag = true;
 				for (int i = 0; i < bot.Length; i++)
 				{
-					int a1 = Random.Range(0,360);
+					int angle = Random.Range(0,360);
 					// Each bot is placed 20 units from the bag on the ground plane, with a random
 					// heading.
-					Vector3 spawn = new Vector3(20*Mathf.Sin(a1), 0, 20*Mathf.Cos(a1));
+					Vector3 spawn = new Vector3(20*Mathf.Sin(angle), 0, 20*Mathf.Cos(angle));
 					Instantiate(bot[i], transform.position+spawn, Quaternion.Euler(new Vector3(0,Random.Range(0, 360),0)));
 					gameObject.SetActive(false);
 					other.GetComponent<WeaponController>().weapons[0].bulletsInMag = 8;

@@ -77,12 +77,12 @@ public class miss3 : MonoBehaviour {
 		if (bag && cc.by_auto_btn.activeSelf)
 		{
 			cc.status = 0;
-			foreach (NavMeshAgent nw in car)
+			foreach (NavMeshAgent agent in car)
 			{
-				nw.gameObject.SetActive(true);
-				nw.enabled = true;
+				agent.gameObject.SetActive(true);
+				agent.enabled = true;
 				bag = false;
-				arrow.GetComponent<arrow>().target = nw.transform.position;
+				arrow.GetComponent<arrow>().target = agent.transform.position;
 			}
 			bag = false;
 			// The final arrow target is always the first car, whatever order the loop ran in. car

@@ -103,10 +103,10 @@ public class mission0 : MonoBehaviour {
 		{
 			cc.status = 0;
 			OpenTutorI(3);
-			foreach (NavMeshAgent nw in car)
+			foreach (NavMeshAgent agent in car)
 			{
-				nw.gameObject.SetActive(true);
-				nw.enabled = true;
+				agent.gameObject.SetActive(true);
+				agent.enabled = true;
 				oneshotCar = true;
 			}
 			arrow.transform.position = player.transform.position;

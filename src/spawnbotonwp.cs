@@ -97,16 +97,16 @@ public class spawnbotonwp : MonoBehaviour
     }
     void randomDestroy()
     {
-        Car[] dfd = FindObjectsOfType<Car>();
-        for (int i = 0; i < dfd.Length; i++)
+        Car[] cars = FindObjectsOfType<Car>();
+        for (int i = 0; i < cars.Length; i++)
         {
-            Vector3 distance = dfd[i].transform.position - res_car.transform.position;
+            Vector3 distance = cars[i].transform.position - res_car.transform.position;
             float dist = distance.magnitude;
             // Checks every Car in the scene, not only this spawner's, against its distance from
             // res_car.
             if (dist > HightDist)
             {
-                Destroy(dfd[i].gameObject);
+                Destroy(cars[i].gameObject);
             }
         }
     }

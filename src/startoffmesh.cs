@@ -12,9 +12,9 @@ public class startoffmesh : MonoBehaviour {
 			Object.Destroy(rend);
 		}
 		MeshFilter[] meshfilter = GetComponentsInChildren<MeshFilter>();
-		foreach (MeshFilter rend in meshfilter)
+		foreach (MeshFilter filter in meshfilter)
 		{
-			Object.Destroy(rend);
+			Object.Destroy(filter);
 		}
 	}
 }
