@@ -48,11 +48,6 @@ public class Cam : MonoBehaviour
                 float yAngle = Mathf.SmoothDampAngle(transform.eulerAngles.y, target.eulerAngles.y, ref yVelocity, smooth);
                 float xAngle = Mathf.SmoothDampAngle(transform.eulerAngles.x, target.eulerAngles.x, ref xVelocity, smooth);
 
-                Vector3 lookAtPos = target.position;
-                // lookAtPos is computed but never used; the final position below is built from
-                // direction and currentDistance.
-                lookAtPos += Quaternion.Euler(xAngle, yAngle, 0) * new Vector3(0.0f, 0, -distance);
-
                 transform.eulerAngles = new Vector3(xAngle, yAngle, 0);
 
                 var direction = transform.rotation * -Vector3.forward;

@@ -29,12 +29,10 @@ public class Control : MonoBehaviour
         this.by_auto_btn.SetActive(false);
         this.kppD_btn.SetActive(true);
         this.kppR_btn.SetActive(false);
-        GameObject gameObject = null;
-		gameObject = GameObject.Find("Music_intro");
-		if (gameObject != null)
+        GameObject musicIntro = GameObject.Find("Music_intro");
+		if (musicIntro != null)
 		{
-			Destroy(gameObject.gameObject);
-			gameObject = null;
+			Destroy(musicIntro);
 		}
 		Explosion = Resources.Load("Explosion") as GameObject;
     }
@@ -69,7 +67,6 @@ public class Control : MonoBehaviour
                     if (this.by_auto_btn.activeSelf == true)
                     {
                         this.avto = true;
-                        this.by_auto_btn.SetActive(false);
                         this.by_auto_btn.SetActive(false);
                         this.car_transform.GetComponent<RCCCarControllerV2>().enabled = false;
                     }
@@ -194,7 +191,6 @@ public class Control : MonoBehaviour
         {
 
                 this.avto = true;
-                this.by_auto_btn.SetActive(false);
                 this.by_auto_btn.SetActive(false);
 
             this.car_transform.GetComponent<RCCCarControllerV2>().enabled = false;

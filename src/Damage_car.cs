@@ -38,8 +38,8 @@ public class Damage_car : MonoBehaviour
                         if (!this.control.end_menu.activeSelf)
                         {
                             
-                            GameObject gameObject = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
-                            gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
+                            GameObject explosion = (GameObject)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
+                            explosion.transform.position = base.transform.position;
                             this.control.Pause = true;
                             Time.timeScale = 0f;
                             this.control.end_menu.SetActive(true);
@@ -53,8 +53,8 @@ public class Damage_car : MonoBehaviour
         // follows in the same frame.
         if(this.health < 0)
         {
-            GameObject gameObject = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
-            gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
+            GameObject explosion = (GameObject)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
+            explosion.transform.position = base.transform.position;
             FindObjectOfType<PlayerController>().ObjectDestruction++;
             Destroy(this.gameObject);
         }
@@ -67,8 +67,8 @@ public class Damage_car : MonoBehaviour
             // Setting health to 0 does not trigger the < 0 destruction; the water case ends the
             // game directly, when it is the car the player is in.
             this.health = 0;
-            GameObject gameObject = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
-            gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
+            GameObject explosion = (GameObject)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
+            explosion.transform.position = base.transform.position;
             if (this.control.name_car == this.cameras.name_car && this.control.by_auto_btn.activeSelf)
             {
                 this.control.Pause = true;

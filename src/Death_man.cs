@@ -40,21 +40,21 @@ public class Death_man : MonoBehaviour
     
     private void DeathAction()
     {
-        GameObject original;
+        GameObject blood;
         if (this.woman)
         {
-            original = UnityEngine.Object.Instantiate<GameObject>(this.bloodwoman);
+            blood = UnityEngine.Object.Instantiate<GameObject>(this.bloodwoman);
         }
         else
         {
-            original = (UnityEngine.Object.Instantiate<GameObject>(this.bloodman));
+            blood = UnityEngine.Object.Instantiate<GameObject>(this.bloodman);
         }
-        original.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 0.8f, base.transform.position.z);
+        blood.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 0.8f, base.transform.position.z);
         // The slot is cleared and the count dropped here; if this were missing, a dead bot would
         // keep its spawner slot forever.
         this.ai_Man.res_Man.man[this.ai_Man.i] = 0;
         this.ai_Man.res_Man.botNum--;
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.BotRagDoll, base.transform.position, Quaternion.Euler(new Vector3(UnityEngine.Random.Range(-5f, 5f), 180f, UnityEngine.Random.Range(-5f, 5f))));
+        UnityEngine.Object.Instantiate(this.BotRagDoll, base.transform.position, Quaternion.Euler(new Vector3(UnityEngine.Random.Range(-5f, 5f), 180f, UnityEngine.Random.Range(-5f, 5f))));
         // Reward of 10–19 money; Random.Range on ints excludes the upper bound.
         UnityEngine.Object.FindObjectOfType<PlayerController>().money += UnityEngine.Random.Range(10, 20);
         UnityEngine.Object.FindObjectOfType<PlayerController>().UpdateScore();

@@ -15,14 +15,14 @@ public class Death_player : MonoBehaviour
         if (other.name == "Water")
         {
             // Spawned 0.8 units above the pivot, matching the pedestrian blood offset.
-            GameObject gameObject = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("Blood_man", typeof(GameObject)));
-            gameObject.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + 0.8f, this.transform.position.z);
+            GameObject blood = (GameObject)Instantiate(Resources.Load("Blood_man", typeof(GameObject)));
+            blood.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + 0.8f, this.transform.position.z);
             return;
         }
         if (other.name == "Car_player1")
         {
-            GameObject gameObject = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("Blood_man", typeof(GameObject)));
-            gameObject.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + 0.8f, this.transform.position.z);
+            GameObject blood = (GameObject)Instantiate(Resources.Load("Blood_man", typeof(GameObject)));
+            blood.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + 0.8f, this.transform.position.z);
             return;
         }
     }

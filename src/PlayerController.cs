@@ -365,7 +365,7 @@ public class PlayerController : MonoBehaviour
 
         if (survive)
         {
-            string t = (mission_Kills).ToString();
+            string t = mission_Kills.ToString();
             Kills1.text = "Kills: " + t;
             Kills2.text = "Kills: " + t;
 

@@ -20,10 +20,9 @@ public class RandomSound : MonoBehaviour
     {
         
         
-            int lngth = sounds.Length;
             // The upper bound is exclusive, so any index of sounds can be chosen. An empty array
             // fails here.
-            int rnd = Random.Range(0, lngth);
+            int rnd = Random.Range(0, sounds.Length);
             snd.clip = sounds[rnd];
         yield return new WaitForSeconds(1);
               snd.Play();

@@ -98,7 +98,7 @@ public class Res_Car : MonoBehaviour {
         if (CanMakeBot())
         {
             // Random.Range with ints excludes the maximum, so rnd is always a valid index.
-            int rnd = (int)Mathf.Round(Random.Range(0, carAIs.Length));
+            int rnd = Random.Range(0, carAIs.Length);
             if (rnd > carAIs.Length)
                 rnd = carAIs.Length;
 
@@ -113,11 +113,10 @@ public class Res_Car : MonoBehaviour {
             // Throws if the scene has no "WP"-tagged objects, since ClosestObject then returns null.
             currWP = ClosestObject(WP, tempBot).transform;
             tempBot.name = "Car_player1";
-            WP curr_wp = currWP.GetComponent<WP>();
             Car car = tempBot.GetComponent<Car>();
             car.res_Car = this;
-            car.current_wp = currWP.transform;
-            car.agent.SetDestination(currWP.transform.position);
+            car.current_wp = currWP;
+            car.agent.SetDestination(currWP.position);
         }
     }
 

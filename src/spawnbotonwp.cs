@@ -59,7 +59,7 @@ public class spawnbotonwp : MonoBehaviour
                         {
                             // Integer Random.Range excludes its upper bound, so IDcar falls in
                             // 0..Length-1.
-                            int IDcar = (int)Mathf.Round(UnityEngine.Random.Range(0, carAIs.Length));
+                            int IDcar = UnityEngine.Random.Range(0, carAIs.Length);
                             if (IDcar > carAIs.Length)
                                 IDcar = carAIs.Length - 1;
                             GameObject tmp = Instantiate(carAIs[IDcar]) as GameObject;
@@ -126,7 +126,7 @@ public class spawnbotonwp : MonoBehaviour
                     // randomDestroy removes.
                     if (lowDist < dist && dist < HightDist)
                     {
-                        int IDcar = (int)Mathf.Round(UnityEngine.Random.Range(0, carAIs.Length));
+                        int IDcar = UnityEngine.Random.Range(0, carAIs.Length);
                         if (IDcar > carAIs.Length)
                             IDcar = carAIs.Length - 1;
                         GameObject tmp = Instantiate(carAIs[IDcar]) as GameObject;
