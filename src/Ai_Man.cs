@@ -73,13 +73,13 @@ public class Ai_Man : MonoBehaviour
                 curr_point = this.Point_Man[Random.Range(0, Point_Man.Length)].transform;
                 this.controller.SetDestination(curr_point.position);
             }
-            if (this.controller.remainingDistance < 2.0f)
+            if (this.controller.remainingDistance < this.targetDistance)
             {
                 curr_point = this.Point_Man[Random.Range(0, Point_Man.Length)].transform;
                 this.controller.SetDestination(curr_point.position);
             }
-            Vector3 target = this.res_Man.transform.position - this.transform.position;
-            float distance = target.magnitude;
+            Vector3 offset = this.res_Man.transform.position - this.transform.position;
+            float distance = offset.magnitude;
             // Past 80 units from the spawner, the slot in res_Man.man is cleared and the count
             // dropped before destroying, so the spawner can refill it.
             if (distance > this.lifeDistance)

@@ -7,12 +7,12 @@ using UnityEngine;
 public class Car_detected : MonoBehaviour
 {
     public GameObject ugon;
-    private int i;
+    private int carsDetected;
 
 
     private void Start()
     {
-        i = 0;
+        carsDetected = 0;
     }
 
     private void OnTriggerExit(Collider other)
@@ -50,11 +50,11 @@ public class Car_detected : MonoBehaviour
                 control.name_car = cameras.name_car;
                 control.car_body = cameras.car_body;
                 control.car_salon = cameras.car_salon;
-                i++;
+                carsDetected++;
             }
-            // i only ever increases, so once any car has been detected this clear never runs
-            // again.
-            if(i == 0)
+            // carsDetected only ever increases, so once any car has been detected this clear never
+            // runs again.
+            if(carsDetected == 0)
             {
   
                 control.name_car = string.Empty;

@@ -11,8 +11,8 @@ public class City_district : MonoBehaviour
     {
        for(int i =0; i < district.Length; i++)
         {
-            Vector3 target = this.district[i].transform.position - base.transform.position;
-            float distance = target.magnitude;
+            Vector3 offset = this.district[i].transform.position - base.transform.position;
+            float distance = offset.magnitude;
             if (distance < 100.0f)
             {
                 if (!this.district[i].activeSelf)

@@ -62,11 +62,11 @@ public class Control : MonoBehaviour
             if (!this.pauseone)
             {
 
-                    // avto remembers that the player was in a car. The button is hidden during the
-                    // pause and then restored, along with the car controller, on resume.
+                    // wasInCar remembers that the player was in a car. The button is hidden during
+                    // the pause and then restored, along with the car controller, on resume.
                     if (this.by_auto_btn.activeSelf == true)
                     {
-                        this.avto = true;
+                        this.wasInCar = true;
                         this.by_auto_btn.SetActive(false);
                         this.car_transform.GetComponent<RCCCarControllerV2>().enabled = false;
                     }
@@ -85,9 +85,9 @@ public class Control : MonoBehaviour
             if (this.pauseone)
             {
 
-                    if (this.avto)
+                    if (this.wasInCar)
                     {
-                        this.avto = false;
+                        this.wasInCar = false;
          
                         this.by_auto_btn.SetActive(true);
                         this.car_transform.GetComponent<RCCCarControllerV2>().enabled = true;
@@ -190,7 +190,7 @@ public class Control : MonoBehaviour
         if (this.by_auto_btn.activeSelf == true)
         {
 
-                this.avto = true;
+                this.wasInCar = true;
                 this.by_auto_btn.SetActive(false);
 
             this.car_transform.GetComponent<RCCCarControllerV2>().enabled = false;
@@ -208,8 +208,8 @@ public class Control : MonoBehaviour
         this.GetComponent<AudioSource>().PlayOneShot(Butt);
         UI.button = null;
         UI.butt = 0;
-        this.radiob = !this.radiob;
-        if (this.radiob == false)
+        this.radioOn = !this.radioOn;
+        if (this.radioOn == false)
         {
             this.radio_source.Stop();
         }
@@ -323,7 +323,7 @@ public class Control : MonoBehaviour
             this.by_auto_btn.SetActive(false);
             this.by_shoot_btn.SetActive(true);
             this.radio_source.GetComponent<AudioSource>().Stop();
-            this.radiob = false;
+            this.radioOn = false;
             this.car_salon.SetActive(false);
             this.cam = 6;
         }
@@ -503,7 +503,7 @@ public class Control : MonoBehaviour
     public int botnum;
     public bool mission;
 
-    private bool avto;
+    private bool wasInCar;
 
 
 
@@ -521,7 +521,7 @@ public class Control : MonoBehaviour
     public int status;
     public int aggression;
     public int multiple;
-    private bool radiob;
+    private bool radioOn;
     private bool pauseone;
     public Cam my_camera;
 

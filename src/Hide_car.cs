@@ -19,8 +19,8 @@ public class Hide_car : MonoBehaviour
         for (int i = 0; i < this.car.Length; i++)
         {
             if (this.car[i] == null) continue;
-            Vector3 target = this.car[i].transform.position - this.transform.position;
-            float distance = target.magnitude;
+            Vector3 offset = this.car[i].transform.position - this.transform.position;
+            float distance = offset.magnitude;
             if (distance < 100f)
             {
                 if (!this.car[i].activeSelf)

@@ -6,7 +6,7 @@ using UnityEngine;
 public class scaler : MonoBehaviour {
 	private float _t;
 	public Control cc;
-	private bool a;
+	private bool small;
 	private Vector3 start;
 	// Use this for initialization
 	void Start () {
@@ -20,13 +20,13 @@ public class scaler : MonoBehaviour {
 		if(Time.timeScale!=0){
 			_t+=Time.deltaTime;
 			if(_t<5){
-				a=true;
+				small=true;
 			} else if(_t>5){
-				a=false;
+				small=false;
 				gameObject.transform.localScale-=gameObject.transform.localScale*0.008f;
 			}
 			
-			if(a){
+			if(small){
 				gameObject.transform.localScale=start*0.8f;
 			} else {
 				gameObject.transform.localScale=start*1.2f;

@@ -12,7 +12,7 @@ public class treeopt : MonoBehaviour {
 	private GameObject[] gos;
 	private Vector2[] vs;
 	private float t;
-	private int x;//просмотренных гос
+	private int batchStart;//просмотренных гос
 	void Awake () {
 		// Needs an object named "Car_detected".
 		player=GameObject.Find("Car_detected");
@@ -47,26 +47,26 @@ public class treeopt : MonoBehaviour {
 			gos = System.Array.FindAll(gos, g => g != null);
 			Debug.Log(gos.Length);
 		}
-		// Checks 11 entries per frame while x advances by 10, so neighbouring batches share one
+		// Checks 11 entries per frame while batchStart advances by 10, so neighbouring batches share one
 		// entry.
 		for(int i=0;i<=10;i++){
-			if(x+i>=gos.Length){
+			if(batchStart+i>=gos.Length){
 					// Past the end, i jumps out of the loop and the scan restarts at 0 once the
 					// step below adds 10.
 					i=1000;
-					x=-10;
+					batchStart=-10;
 			} else
-			if(gos[x+i]!=null){
-				if(Vector3.Distance(gos[x+i].transform.position,player.transform.position)<dist){
-					gos[x+i].SetActive(true);
+			if(gos[batchStart+i]!=null){
+				if(Vector3.Distance(gos[batchStart+i].transform.position,player.transform.position)<dist){
+					gos[batchStart+i].SetActive(true);
 				} else {
-					gos[x+i].SetActive(false);
+					gos[batchStart+i].SetActive(false);
 				}
 			}
 		}
-		x+=10;
-		if(x>=gos.Length){
-			x=0;
+		batchStart+=10;
+		if(batchStart>=gos.Length){
+			batchStart=0;
 		}
 	}
 }
