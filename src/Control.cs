@@ -55,11 +55,11 @@ public class Control : MonoBehaviour
             this.cc.HideJOY();
         }
             // Pausing is detected by timeScale rather than Pause, so scripts that set timeScale =
-            // 0 directly, such as car explosions, also freeze the car. pauseone makes this run
+            // 0 directly, such as car explosions, also freeze the car. pauseHandled makes this run
             // once per pause.
             if (Time.timeScale == 0f)
         {
-            if (!this.pauseone)
+            if (!this.pauseHandled)
             {
 
                     // wasInCar remembers that the player was in a car. The button is hidden during
@@ -77,12 +77,12 @@ public class Control : MonoBehaviour
                         this.car_transform.GetComponent<RCCCarControllerV2>().enabled = false;
                     }
                 
-                this.pauseone = true;
+                this.pauseHandled = true;
             }
         }
         else
         {
-            if (this.pauseone)
+            if (this.pauseHandled)
             {
 
                     if (this.wasInCar)
@@ -97,7 +97,7 @@ public class Control : MonoBehaviour
                         this.car_transform.GetComponent<RCCCarControllerV2>().enabled = true;
                     }
 
-                this.pauseone = false;
+                this.pauseHandled = false;
 
                 
             }
@@ -522,7 +522,7 @@ public class Control : MonoBehaviour
     public int aggression;
     public int multiple;
     private bool radioOn;
-    private bool pauseone;
+    private bool pauseHandled;
     public Cam my_camera;
 
 

@@ -158,8 +158,8 @@ public class Move_player : MonoBehaviour
         // All player input is ignored while the auto button is shown.
         if (!control.by_auto_btn.activeSelf)
         {
-            float axisheight_joy2 = CrossPlatformInputManager.GetAxis("LookAround");
-            float axisheight_joy1 = CrossPlatformInputManager.GetAxis("Vertical");
+            float lookAround = CrossPlatformInputManager.GetAxis("LookAround");
+            float vertical = CrossPlatformInputManager.GetAxis("Vertical");
 
             // The animator object is kept on the player's position and rotation every frame.
             animator.gameObject.transform.eulerAngles = transform.eulerAngles;
@@ -174,7 +174,7 @@ public class Move_player : MonoBehaviour
 
             joy = new Vector2(joy_x, joy_y);
             // The turn input's x comes from the LookAround axis, not from joy2's screen position.
-            joyHor = new Vector2(axisheight_joy2, joyHor_y);
+            joyHor = new Vector2(lookAround, joyHor_y);
 
             PlaceCrosshair();
             UpdateWeaponType();
